@@ -1,0 +1,41 @@
+namespace QuaneniaSoftware.Windows.Controls.Navigation.Themes {
+	using QuaneniaSoftware.Windows.Themes;
+	using System;
+	using System.Reflection;
+
+	/// <summary>
+	/// Represents the Metallic color-specific resource dictionary for a <see cref="Breadcrumb"/>.
+	/// </summary>
+	public sealed class BreadcrumbLunaMetallicDictionary : BreadcrumbCommonDictionary {
+		private static BreadcrumbLunaMetallicDictionary instance;
+
+		/// <summary>
+		/// Gets the globally shared resource dictionary instance.
+		/// </summary>
+		/// <value>The globally shared <see cref="ThemedResourceDictionary"/> instance.</value>
+		public static BreadcrumbLunaMetallicDictionary Instance {
+			get {
+				if (instance == null) instance = new BreadcrumbLunaMetallicDictionary();
+				return instance;
+			}
+		}
+
+		#region LocationUri
+		/// <summary>
+		/// Gets the location of the themed resource dictionary.
+		/// </summary>
+		/// <value>The <see cref="Uri"/> location of the themed resource dictionary.</value>
+		public override Uri LocationUri {
+			get { return GetLocationUri(System.Reflection.Assembly.GetExecutingAssembly(), ".Themes.BreadcrumbLunaMetallic.xaml"); }
+		}
+		#endregion
+
+		#region Theme
+		/// <summary>
+		/// Gets the theme for an associated resource dictionary.
+		/// </summary>
+		/// <value>The theme for an associated resource dictionary.</value>
+		public override string Theme { get { return CommonThemeName.LunaMetallic.ToString(); } }
+		#endregion
+	}
+}
