@@ -578,6 +578,11 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 					template = templateSelector.SelectTemplate(item, container);
 			}
 
+			// Show the item in the header through its template
+			container.Header = item;
+			if ((template != null) && (!container.IsPropertySet(HeaderedItemsControl.HeaderTemplateProperty)))
+				container.HeaderTemplate = template;
+
 			// Pass along the settings of a hierarchical template
 			var hierarchicalTemplate = template as HierarchicalDataTemplate;
 			if (hierarchicalTemplate == null)

@@ -18,6 +18,8 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 	/// </summary>
 	[TemplatePart(Name = "PART_ContentArea", Type = typeof(UIElement))]
 	[TemplatePart(Name = "PART_Splitter", Type = typeof(NavigationBarSplitter))]
+	[TemplatePart(Name = "PART_PopupContent", Type = typeof(FrameworkElement))]
+	[TemplatePart(Name = "PART_PopupResizeGrip", Type = typeof(Thumb))]
 	public class NavigationBar : ExpanderBar {
 
 		// Static
@@ -28,6 +30,12 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 			DefaultStyleKeyProperty.OverrideMetadata(typeof(NavigationBar), new FrameworkPropertyMetadata(typeof(NavigationBar)));
 			ItemsPanelProperty.OverrideMetadata(typeof(NavigationBar), new FrameworkPropertyMetadata(new ItemsPanelTemplate(new FrameworkElementFactory(typeof(NavigationBarPanel)))));
 			CanExpandMultipleProperty.OverrideMetadata(typeof(NavigationBar), new FrameworkPropertyMetadata(false, null, new CoerceValueCallback(CoerceCanExpandMultiple)));
+
+			CommandManager.RegisterClassCommandBinding(typeof(NavigationBar), new CommandBinding(NavigationBarCommands.ShowMorePanes, OnShowMorePanes, OnCanShowMorePanes));
+			CommandManager.RegisterClassCommandBinding(typeof(NavigationBar), new CommandBinding(NavigationBarCommands.ShowFewerPanes, OnShowFewerPanes, OnCanShowFewerPanes));
+			CommandManager.RegisterClassCommandBinding(typeof(NavigationBar), new CommandBinding(NavigationBarCommands.ShowOptionsWindow, OnShowOptionsWindow));
+			CommandManager.RegisterClassCommandBinding(typeof(NavigationBar), new CommandBinding(NavigationBarCommands.TogglePaneVisibility, OnTogglePaneVisibility));
+			CommandManager.RegisterClassCommandBinding(typeof(NavigationBar), new CommandBinding(NavigationBarCommands.SelectPane, OnSelectPane));
 		}
 		private static object CoerceCanExpandMultiple(DependencyObject depObj, object value) {
 			return false;
@@ -35,6 +43,15 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 
 		// Splitter field
 		private NavigationBarSplitter splitter;
+
+		// PopupResizeGrip field
+		private Thumb popupResizeGrip;
+
+		// PopupContentConstant field
+		private const string PART_PopupContent = "PART_PopupContent";
+
+		// PopupResizeGripConstant field
+		private const string PART_PopupResizeGrip = "PART_PopupResizeGrip";
 
 		// ContentAreaConstant field
 		private const string PART_ContentArea = "PART_ContentArea";
@@ -469,6 +486,12 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 			if (Items.Contains(selectedItem))
 				SelectedItem = selectedItem;
 
+			if (this.popupResizeGrip != null)
+				popupResizeGrip.DragDelta -= new DragDeltaEventHandler(OnPopupResizeGripDragDelta);
+			this.popupResizeGrip = GetTemplateChild(PART_PopupResizeGrip) as Thumb;
+			if (this.popupResizeGrip != null)
+				popupResizeGrip.DragDelta += new DragDeltaEventHandler(OnPopupResizeGripDragDelta);
+
 			if (this.splitter != null) {
 				splitter.DragDelta -= new DragDeltaEventHandler(OnSplitterDragDelta);
 			}
@@ -587,6 +610,57 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 				return;
 
 			SelectedPane = pane;
+		}
+
+		private static void OnCanShowFewerPanes(object sender, CanExecuteRoutedEventArgs e) {
+			e.CanExecute = (((NavigationBar)sender).LargePaneCount > 0);
+		}
+
+		private static void OnCanShowMorePanes(object sender, CanExecuteRoutedEventArgs e) {
+			NavigationBar owner = (NavigationBar)sender;
+			e.CanExecute = (owner.LargePaneCount < owner.ActivePaneCount);
+		}
+
+		private void OnPopupResizeGripDragDelta(object sender, DragDeltaEventArgs e) {
+			FrameworkElement popupContent = GetTemplateChild(PART_PopupContent) as FrameworkElement;
+			if (popupContent == null)
+				return;
+
+			// Resize the width of the content, which the popup shares with the content area
+			if ((PopupResizeMode == ControlResizeMode.Horizontal) || (PopupResizeMode == ControlResizeMode.Both)) {
+				double width = (Double.IsNaN(ContentWidth) ? popupContent.ActualWidth : ContentWidth);
+				ContentWidth = Math.Max(popupContent.MinWidth, width + (MinimizesLeft ? e.HorizontalChange : -e.HorizontalChange));
+			}
+
+			// Resize the height of the popup, no taller than the maximum
+			if ((PopupResizeMode == ControlResizeMode.Vertical) || (PopupResizeMode == ControlResizeMode.Both))
+				popupContent.Height = Math.Max(popupContent.MinHeight, Math.Min(MaxPopupHeight, popupContent.ActualHeight + e.VerticalChange));
+		}
+
+		private static void OnSelectPane(object sender, ExecutedRoutedEventArgs e) {
+			NavigationPane pane = e.Parameter as NavigationPane;
+			if (pane != null)
+				pane.IsExpanded = true;
+		}
+
+		private static void OnShowFewerPanes(object sender, ExecutedRoutedEventArgs e) {
+			NavigationBar owner = (NavigationBar)sender;
+			owner.MaxLargePaneCount = Math.Max(0, owner.LargePaneCount - 1);
+		}
+
+		private static void OnShowMorePanes(object sender, ExecutedRoutedEventArgs e) {
+			NavigationBar owner = (NavigationBar)sender;
+			owner.MaxLargePaneCount = Math.Min(owner.ActivePaneCount, owner.LargePaneCount + 1);
+		}
+
+		private static void OnShowOptionsWindow(object sender, ExecutedRoutedEventArgs e) {
+			((NavigationBar)sender).ShowOptionsWindow();
+		}
+
+		private static void OnTogglePaneVisibility(object sender, ExecutedRoutedEventArgs e) {
+			NavigationPane pane = e.Parameter as NavigationPane;
+			if (pane != null)
+				pane.Visibility = (pane.Visibility == Visibility.Visible ? Visibility.Collapsed : Visibility.Visible);
 		}
 
 		private void OnSplitterDragDelta(object sender, DragDeltaEventArgs e) {

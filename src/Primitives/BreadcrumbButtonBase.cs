@@ -1,5 +1,3 @@
-using QuaneniaSoftware.Internal;
-using QuaneniaSoftware.Windows.Controls.Navigation.Internal;
 using QuaneniaSoftware.Windows.Input;
 using QuaneniaSoftware.Windows.Media;
 using System;
@@ -79,6 +77,8 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives
 			{
 				// Regenerate the menu
 				this.PopupMenu = menu;
+				this.PopupMenu.HorizontalOffset = (double)this.GetValue(Breadcrumb.MenuHorizontalOffsetProperty);
+				this.PopupMenu.VerticalOffset = (double)this.GetValue(Breadcrumb.MenuVerticalOffsetProperty);
 				this.PopupMenu.LostMouseCapture += this.BaseContextMenu_LostMouseCaptureCore;
 				this.PopupMenu.MouseMove += this.BaseContextMenu_MouseMove;
 				this.PopupMenu.Closed += this.BaseContextMenu_Closed;

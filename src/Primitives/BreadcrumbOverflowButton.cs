@@ -1,6 +1,4 @@
-using QuaneniaSoftware.Windows.Automation.Peers;
 using QuaneniaSoftware.Windows.Controls.Navigation.Automation.Peers;
-using QuaneniaSoftware.Windows.Controls.Navigation.Shell;
 using QuaneniaSoftware.Windows.Controls.Navigation.Themes;
 using QuaneniaSoftware.Windows.Media;
 using System.Diagnostics.CodeAnalysis;

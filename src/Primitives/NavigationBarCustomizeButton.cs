@@ -101,7 +101,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives {
 			image.Width = 16;
 			image.Height = 16;
 			image.Stretch = Stretch.Uniform;
-			image.Source = new BitmapImage(new Uri(@"pack://application:,,,/QuaneniaSoftware.Products.Navigation.Wpf30;component/Shared/Resources/ExpandUpBlack16.png", UriKind.Relative));
+			image.Source = new BitmapImage(new Uri(@"pack://application:,,,/QuaneniaSoftware.Products.Navigation.Wpf30;component/Shared/Resources/ExpandUpBlack16.png", UriKind.Absolute));
 			menuItem.Icon = image;
 
 			this.popup.Items.Add(menuItem);
@@ -115,7 +115,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives {
 			image.Width = 16;
 			image.Height = 16;
 			image.Stretch = Stretch.Uniform;
-			image.Source = new BitmapImage(new Uri(@"pack://application:,,,/QuaneniaSoftware.Products.Navigation.Wpf30;component/Shared/Resources/ExpandDownBlack16.png", UriKind.Relative));
+			image.Source = new BitmapImage(new Uri(@"pack://application:,,,/QuaneniaSoftware.Products.Navigation.Wpf30;component/Shared/Resources/ExpandDownBlack16.png", UriKind.Absolute));
 			menuItem.Icon = image;
 
 			this.popup.Items.Add(menuItem);

@@ -1,4 +1,3 @@
-using QuaneniaSoftware.Windows.Automation.Peers;
 using QuaneniaSoftware.Windows.Controls.Navigation.Automation.Peers;
 using QuaneniaSoftware.Windows.Controls.Navigation.Themes;
 using System.Diagnostics.CodeAnalysis;

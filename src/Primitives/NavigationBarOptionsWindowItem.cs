@@ -1,4 +1,3 @@
-using QuaneniaSoftware.Windows.Controls.Navigation.Shell;
 using System.Diagnostics.CodeAnalysis;
 
 namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives
