@@ -52,6 +52,16 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 		protected ExpanderBar() {
 			AddHandler(FrameworkElement.LoadedEvent, new RoutedEventHandler(this.OnExpanderBarLoaded));
 			AddHandler(FrameworkElement.UnloadedEvent, new RoutedEventHandler(this.OnExpanderBarUnloaded));
+			ItemContainerGenerator.StatusChanged += new EventHandler(this.OnItemContainerGeneratorStatusChanged);
+		}
+
+		/// <summary>
+		/// Ensures the selected <see cref="Expander"/> is expanded once the containers are generated, as after the items are replaced.
+		/// </summary>
+		/// <param name="sender">The sender of the event.</param>
+		/// <param name="e">The event arguments.</param>
+		private void OnItemContainerGeneratorStatusChanged(object sender, EventArgs e) {
+			if (ItemContainerGenerator.Status == GeneratorStatus.ContainersGenerated) EnsureSingleExpander();
 		}
 
 

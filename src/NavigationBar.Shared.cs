@@ -612,15 +612,24 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 			SelectedPane = pane;
 		}
 
+		/// <summary>
+		/// Allows showing fewer large pane buttons while there is one.
+		/// </summary>
 		private static void OnCanShowFewerPanes(object sender, CanExecuteRoutedEventArgs e) {
 			e.CanExecute = (((NavigationBar)sender).LargePaneCount > 0);
 		}
 
+		/// <summary>
+		/// Allows showing more large pane buttons while a shown pane has a small or no button.
+		/// </summary>
 		private static void OnCanShowMorePanes(object sender, CanExecuteRoutedEventArgs e) {
 			NavigationBar owner = (NavigationBar)sender;
 			e.CanExecute = (owner.LargePaneCount < owner.ActivePaneCount);
 		}
 
+		/// <summary>
+		/// Resizes the popup of a minimized bar as <see cref="PopupResizeMode"/> allows.
+		/// </summary>
 		private void OnPopupResizeGripDragDelta(object sender, DragDeltaEventArgs e) {
 			FrameworkElement popupContent = GetTemplateChild(PART_PopupContent) as FrameworkElement;
 			if (popupContent == null)
@@ -637,26 +646,41 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 				popupContent.Height = Math.Max(popupContent.MinHeight, Math.Min(MaxPopupHeight, popupContent.ActualHeight + e.VerticalChange));
 		}
 
+		/// <summary>
+		/// Selects the pane given as the command parameter by expanding it.
+		/// </summary>
 		private static void OnSelectPane(object sender, ExecutedRoutedEventArgs e) {
 			NavigationPane pane = e.Parameter as NavigationPane;
 			if (pane != null)
 				pane.IsExpanded = true;
 		}
 
+		/// <summary>
+		/// Shows one large pane button fewer.
+		/// </summary>
 		private static void OnShowFewerPanes(object sender, ExecutedRoutedEventArgs e) {
 			NavigationBar owner = (NavigationBar)sender;
 			owner.MaxLargePaneCount = Math.Max(0, owner.LargePaneCount - 1);
 		}
 
+		/// <summary>
+		/// Shows one large pane button more.
+		/// </summary>
 		private static void OnShowMorePanes(object sender, ExecutedRoutedEventArgs e) {
 			NavigationBar owner = (NavigationBar)sender;
 			owner.MaxLargePaneCount = Math.Min(owner.ActivePaneCount, owner.LargePaneCount + 1);
 		}
 
+		/// <summary>
+		/// Shows the options window.
+		/// </summary>
 		private static void OnShowOptionsWindow(object sender, ExecutedRoutedEventArgs e) {
 			((NavigationBar)sender).ShowOptionsWindow();
 		}
 
+		/// <summary>
+		/// Shows or hides the pane given as the command parameter.
+		/// </summary>
 		private static void OnTogglePaneVisibility(object sender, ExecutedRoutedEventArgs e) {
 			NavigationPane pane = e.Parameter as NavigationPane;
 			if (pane != null)
