@@ -18,8 +18,6 @@ namespace QuaneniaSoftware.Products {
 		/// <param name="assemblyInfo">The information about the product assembly.</param>
 		/// <param name="instance">The control instance that uses the license.</param>
 		public QuaneniaLicenseToken(AssemblyInfo assemblyInfo, object instance) {
-			if (assemblyInfo == null)
-				throw new ArgumentNullException("assemblyInfo");
 			this.assemblyInfo = assemblyInfo;
 			this.instance = instance;
 		}

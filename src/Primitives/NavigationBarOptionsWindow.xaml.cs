@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -20,8 +19,6 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives
 		/// <param name="navigationBar">The <see cref="NavigationBar"/> whose panes are customized.</param>
 		public NavigationBarOptionsWindow(NavigationBar navigationBar)
 		{
-			if (navigationBar == null)
-				throw new ArgumentNullException("navigationBar");
 			this.navigationBar = navigationBar;
 
 			InitializeComponent();

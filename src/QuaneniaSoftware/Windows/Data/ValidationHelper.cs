@@ -13,8 +13,7 @@ namespace QuaneniaSoftware.Windows.Data {
 		/// <param name="value">The boxed number to validate.</param>
 		/// <returns><c>true</c> if the value is valid; otherwise, <c>false</c>.</returns>
 		public static bool ValidateDoubleIsPositive(object value) {
-			double number;
-			return TryGetDouble(value, out number) && (number >= 0);
+			return Convert.ToDouble(value, CultureInfo.InvariantCulture) >= 0;
 		}
 
 		/// <summary>
@@ -23,22 +22,8 @@ namespace QuaneniaSoftware.Windows.Data {
 		/// <param name="value">The boxed number to validate.</param>
 		/// <returns><c>true</c> if the value is valid; otherwise, <c>false</c>.</returns>
 		public static bool ValidateDoubleIsPositiveOrNaN(object value) {
-			double number;
-			return TryGetDouble(value, out number) && ((number >= 0) || double.IsNaN(number));
-		}
-
-		/// <summary>
-		/// Converts a boxed number to a <see cref="double"/>.
-		/// </summary>
-		/// <param name="value">The boxed number.</param>
-		/// <param name="number">The converted number.</param>
-		/// <returns><c>true</c> if the value is a number; otherwise, <c>false</c>.</returns>
-		private static bool TryGetDouble(object value, out double number) {
-			number = double.NaN;
-			if ((!(value is IConvertible)) || (value is string) || (value is bool) || (value is char))
-				return false;
-			number = Convert.ToDouble(value, CultureInfo.InvariantCulture);
-			return true;
+			double number = Convert.ToDouble(value, CultureInfo.InvariantCulture);
+			return (number >= 0) || double.IsNaN(number);
 		}
 	}
 }

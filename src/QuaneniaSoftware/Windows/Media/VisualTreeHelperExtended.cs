@@ -17,7 +17,7 @@ namespace QuaneniaSoftware.Windows.Media {
 		/// <returns>The ancestor, or <see langword="null"/> if none is found.</returns>
 		/// <remarks>The visual parent is followed, and the logical parent where there is no visual one.</remarks>
 		public static DependencyObject GetAncestor(DependencyObject obj, Type type) {
-			if ((obj == null) || (type == null))
+			if (obj == null)
 				return null;
 
 			DependencyObject parent = GetParent(obj);
@@ -33,7 +33,7 @@ namespace QuaneniaSoftware.Windows.Media {
 		/// <param name="type">The type of the descendant.</param>
 		/// <returns>The descendant, or <see langword="null"/> if none is found.</returns>
 		public static DependencyObject GetFirstDescendant(DependencyObject obj, Type type) {
-			if ((obj == null) || (type == null) || (!(obj is Visual) && !(obj is Visual3D)))
+			if (!(obj is Visual) && !(obj is Visual3D))
 				return null;
 
 			int childrenCount = VisualTreeHelper.GetChildrenCount(obj);

@@ -102,8 +102,6 @@ namespace QuaneniaSoftware.Windows.Serialization {
 		/// <param name="xml">The XML written by <see cref="SaveToString"/>.</param>
 		/// <param name="obj">The object to which to apply the serialized settings.</param>
 		public void LoadFromString(string xml, T obj) {
-			if (xml == null)
-				throw new ArgumentNullException("xml");
 			using (StringReader reader = new StringReader(xml))
 				this.RootNode = (TNode)this.GetXmlSerializer().Deserialize(reader);
 			this.ApplyTo(obj);

@@ -21,8 +21,6 @@ namespace QuaneniaSoftware.Windows.Themes {
 		/// <param name="obj">The object.</param>
 		/// <returns>The theme name, or <see langword="null"/> if none is set.</returns>
 		public static string GetTheme(DependencyObject obj) {
-			if (obj == null)
-				throw new ArgumentNullException("obj");
 			return (string)obj.GetValue(ThemeProperty);
 		}
 
@@ -32,8 +30,6 @@ namespace QuaneniaSoftware.Windows.Themes {
 		/// <param name="obj">The object.</param>
 		/// <param name="value">The theme name.</param>
 		public static void SetTheme(DependencyObject obj, string value) {
-			if (obj == null)
-				throw new ArgumentNullException("obj");
 			obj.SetValue(ThemeProperty, value);
 		}
 
@@ -56,8 +52,6 @@ namespace QuaneniaSoftware.Windows.Themes {
 		/// </summary>
 		/// <param name="dictionary">The dictionary to register.</param>
 		public static void RegisterThemedResourceDictionary(ThemedResourceDictionary dictionary) {
-			if (dictionary == null)
-				throw new ArgumentNullException("dictionary");
 			if (!dictionaries.Contains(dictionary))
 				dictionaries.Add(dictionary);
 		}

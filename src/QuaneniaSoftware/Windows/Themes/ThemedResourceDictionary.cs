@@ -38,11 +38,6 @@ namespace QuaneniaSoftware.Windows.Themes {
 		/// <param name="resourceName">The name of the file, with dots between its folders, such as <c>.Themes.Sample.xaml</c>.</param>
 		/// <returns>The pack <see cref="Uri"/> of the XAML file.</returns>
 		protected static Uri GetLocationUri(Assembly assembly, string resourceName) {
-			if (assembly == null)
-				throw new ArgumentNullException("assembly");
-			if (resourceName == null)
-				throw new ArgumentNullException("resourceName");
-
 			string name = resourceName.TrimStart('.');
 			int extensionIndex = name.LastIndexOf('.');
 			string path = (extensionIndex > 0 ? name.Substring(0, extensionIndex).Replace('.', '/') + name.Substring(extensionIndex) : name);
