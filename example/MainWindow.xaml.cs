@@ -6,7 +6,7 @@ namespace NavigationExample {
 	/// The main window of the example.
 	/// </summary>
 	public partial class MainWindow : Window {
-		private readonly NavigationBarLayoutSerializer serializer = new NavigationBarLayoutSerializer();
+		private NavigationBarLayoutSerializer serializer = new NavigationBarLayoutSerializer();
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="MainWindow"/> class.

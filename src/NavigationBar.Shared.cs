@@ -263,8 +263,11 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 
 			if (owner.IsMinimized)
 				owner.OnMinimized(new RoutedEventArgs(MinimizedEvent, owner));
-			else
+			else {
+				// The popup only shows while minimized
+				owner.IsPopupOpen = false;
 				owner.OnExpanded(new RoutedEventArgs(ExpandedEvent, owner));
+			}
 		}
 
 		/// <summary>

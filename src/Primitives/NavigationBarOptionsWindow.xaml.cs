@@ -10,8 +10,8 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives
 	/// </summary>
 	public partial class NavigationBarOptionsWindow : Window
 	{
-		private readonly ObservableCollection<NavigationBarOptionsWindowItem> items = new ObservableCollection<NavigationBarOptionsWindowItem>();
-		private readonly NavigationBar navigationBar;
+		private ObservableCollection<NavigationBarOptionsWindowItem> items = new ObservableCollection<NavigationBarOptionsWindowItem>();
+		private NavigationBar navigationBar;
 
 		/// <summary>
 		/// Initializes a new instance of the <see cref="NavigationBarOptionsWindow"/> class, listing the panes of the specified bar in their current order.

@@ -11,7 +11,7 @@ namespace QuaneniaSoftware.Windows.Serialization {
 	/// <typeparam name="T">The type of the serialized object.</typeparam>
 	/// <typeparam name="TNode">The type of the root serialization node.</typeparam>
 	public abstract class XmlSerializerBase<T, TNode> where TNode : XmlObjectBase {
-		private readonly List<Type> customTypes = new List<Type>();
+		private List<Type> customTypes = new List<Type>();
 		private EventHandler<ItemSerializationEventArgs> objectDeserializedHandler;
 		private EventHandler<ItemSerializationEventArgs> objectSerializedHandler;
 		private TNode rootNode;
