@@ -539,18 +539,26 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 			if (this.RootContainer != null)
 				this.RootContainer.UpdateTailIndexes(int.MaxValue);
 
-			if (!object.ReferenceEquals(oldContainer, newContainer))
-				this.OnSelectedContainerChanged(new BreadcrumbItemPropertyChangedRoutedEventArgs(SelectedContainerChangedEvent, oldContainer, newContainer));
+			if (object.ReferenceEquals(oldContainer, newContainer))
+				return;
+
+			// Fit the trail to the new selection, also once the layout pass is done, as its invalidation is lost while the trail is measured
+			var presenter = VisualTreeHelperExtended.GetFirstDescendant(this, typeof(BreadcrumbItemPresenter)) as UIElement;
+			if (presenter != null) {
+				presenter.InvalidateMeasure();
+				this.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(presenter.InvalidateMeasure));
+			}
+			this.OnSelectedContainerChanged(new BreadcrumbItemPropertyChangedRoutedEventArgs(SelectedContainerChangedEvent, oldContainer, newContainer));
 		}
 
 		/// <summary>
-		/// Merges the registered dictionary of the current theme, or of the Classic theme, into the resources.
+		/// Merges the registered dictionary of the current theme, or of the Classic theme, into the resources, also when they were replaced.
 		/// </summary>
 		private void UpdateThemeDictionary() {
 			ResourceDictionary dictionary = ThemeManager.GetThemedResourceDictionary(BreadcrumbBaseDictionary.GroupName, this.Theme);
 			if (dictionary == null)
 				dictionary = ThemeManager.GetThemedResourceDictionary(BreadcrumbBaseDictionary.GroupName, CommonThemeName.Classic.ToString());
-			if (object.ReferenceEquals(dictionary, this.themeDictionary))
+			if ((object.ReferenceEquals(dictionary, this.themeDictionary)) && ((dictionary == null) || (this.Resources.MergedDictionaries.Contains(dictionary))))
 				return;
 
 			if (this.themeDictionary != null)
@@ -565,10 +573,11 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 		#region Methods (Public/Protected)
 
 		/// <summary>
-		/// Attaches to the editing parts of the template.
+		/// Attaches to the editing parts of the template, and merges the theme dictionary again if the resources were replaced.
 		/// </summary>
 		public override void OnApplyTemplate() {
 			base.OnApplyTemplate();
+			this.UpdateThemeDictionary();
 
 			if (this.editingButton != null)
 				this.editingButton.Click -= this.OnEditingButtonClick;
