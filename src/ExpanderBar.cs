@@ -17,6 +17,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 	[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Design", "CA1001:TypesThatOwnDisposableFieldsShouldBeDisposable", Justification = "The contained disposable object is disposed on unload.")]
 	public abstract class ExpanderBar : Selector {
 		private QuaneniaLicenseToken license;
+		private bool initializingSelection;
 
 		/// <summary>
 		/// Identifies the <see cref="CanExpandMultiple"/> dependency property.
@@ -56,12 +57,18 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 		}
 
 		/// <summary>
-		/// Ensures the selected <see cref="Expander"/> is expanded once the containers are generated, as after the items are replaced.
+		/// Initializes the selection once the containers of a new template are generated, and ensures the selected <see cref="Expander"/> is expanded, as after the items are replaced.
 		/// </summary>
 		/// <param name="sender">The sender of the event.</param>
 		/// <param name="e">The event arguments.</param>
 		private void OnItemContainerGeneratorStatusChanged(object sender, EventArgs e) {
-			if (ItemContainerGenerator.Status == GeneratorStatus.ContainersGenerated) EnsureSingleExpander();
+			if (ItemContainerGenerator.Status != GeneratorStatus.ContainersGenerated) return;
+
+			if (initializingSelection) {
+				initializingSelection = false;
+				InitializeSelection();
+			}
+			EnsureSingleExpander();
 		}
 
 
@@ -218,7 +225,9 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 		/// </summary>
 		public override void OnApplyTemplate() {
 			base.OnApplyTemplate();
-			InitializeSelection();
+
+			// The selection is initialized from the expanders once they are generated
+			initializingSelection = true;
 		}
 
 		/// <summary>

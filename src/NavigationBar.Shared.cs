@@ -505,6 +505,14 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 		}
 
 		/// <summary>
+		/// Initializes the selection from the panes, unless a pane is already selected, as one restored from a layout.
+		/// </summary>
+		protected override void InitializeSelection() {
+			if (SelectedIndex == -1)
+				base.InitializeSelection();
+		}
+
+		/// <summary>
 		/// Raises the <see cref="NavigationBar.CustomizeButtonClickEvent"/> routed event.
 		/// </summary>
 		/// <param name="e">A <see cref="ContextMenuItemRoutedEventArgs"/> that contains the event data. </param>
