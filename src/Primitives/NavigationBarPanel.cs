@@ -65,7 +65,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives {
 
 				if (customizeButton != null) x = x - customizeButton.DesiredSize.Width;
 
-				double curX = x, curY = 0, extraWidth = finalSize.Width;
+				double curX = x, curY = 0, extraWidth = finalSize.Width - ((customizeButton != null) ? customizeButton.DesiredSize.Width : 0);
 				int curIndex = 0;
 				NavigationPane navigationPane;
 				foreach (UIElement uiElement in InternalChildren) {
