@@ -361,7 +361,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 		/// Identifies the <see cref="ExpandedItem"/> dependency property.
 		/// </summary>
 		public object ExpandedItem {
-			get { return (object)GetValue(ExpandedItemProperty); }
+			get { return GetValue(ExpandedItemProperty); }
 			internal set { SetValue(ExpandedItemPropertyKey, value); }
 		}
 
@@ -805,7 +805,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 		/// </summary>
 		/// <param name="constraint">The size that this object can give to its child objects. Infinity can be specified as a value to indicate that the object will size to whatever content is available.</param>
 		/// <returns>The size that this object determines it needs during layout, based on its calculations of child object allotted sizes.</returns>
-		protected override global::System.Windows.Size MeasureOverride(global::System.Windows.Size constraint) {
+		protected override Size MeasureOverride(Size constraint) {
 			// The idea here is to find out the true size of this element
 			Size infinite = new Size(BreadcrumbItem.MaximumMeasureSize, BreadcrumbItem.MaximumMeasureSize);
 			Size measured1, measured2;
@@ -855,8 +855,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 		/// Raises the Selected event.
 		/// </summary>
 		protected virtual void OnSelected() {
-			var newEventArgs = new RoutedEventArgs(SelectedEvent, this);
-			RaiseEvent(newEventArgs);
+			RaiseEvent(new RoutedEventArgs(SelectedEvent, this));
 		}
 
 		/// <summary>
@@ -885,8 +884,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 		/// Raises the Unselected event.
 		/// </summary>
 		protected virtual void OnUnselected() {
-			var newEventArgs = new RoutedEventArgs(UnselectedEvent, this);
-			RaiseEvent(newEventArgs);
+			RaiseEvent(new RoutedEventArgs(UnselectedEvent, this));
 		}
 
 		/// <summary>

@@ -616,8 +616,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 
 			pane = this.ItemContainerGenerator.ContainerFromIndex(SelectedIndex) as NavigationPane;
 
-			NavigationPane existingPane = SelectedPane;
-			if (pane == existingPane)
+			if (pane == SelectedPane)
 				return;
 
 			SelectedPane = pane;
@@ -735,8 +734,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 		protected override Size ArrangeOverride(Size arrangeBounds) {
 			// Make sure the width has not exceeded the measured value when minimized
 			if (IsMinimized) {
-				Size measuredSize = DesiredSize;
-				arrangeBounds.Width = Math.Min(measuredSize.Width, arrangeBounds.Width);
+				arrangeBounds.Width = Math.Min(DesiredSize.Width, arrangeBounds.Width);
 			}
 
 			Size retVal = base.ArrangeOverride(arrangeBounds);

@@ -45,10 +45,9 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives
 		{
 			#region Create Popup Indicator Path
 
-			Geometry geo = Geometry.Parse(Localization.Resolve("BreadcrumbButtonBase.PopupIndicatorDownArrowGlyphData"));
 			this.downArrowPath = new Path()
 			{
-				Data = geo,
+				Data = Geometry.Parse(Localization.Resolve("BreadcrumbButtonBase.PopupIndicatorDownArrowGlyphData")),
 				MinWidth = 11,
 				RenderTransform = new RotateTransform(0, 5.5, 4.5),
 			};
@@ -149,7 +148,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives
 		private static void IsPopupOpenProperty_Changed(DependencyObject d, DependencyPropertyChangedEventArgs e)
 		{
 			var breadcrumbButtonBase = (BreadcrumbButtonBase)d;
-			var arrowRenderTransform = (RotateTransform)null;
+			RotateTransform arrowRenderTransform = null;
 			if (breadcrumbButtonBase.downArrowPath != null)
 				if (breadcrumbButtonBase.downArrowPath == breadcrumbButtonBase.PopupIndicator)
 					arrowRenderTransform = breadcrumbButtonBase.downArrowPath.RenderTransform as RotateTransform;
@@ -205,7 +204,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives
 
 			if (breadcrumbCommon != null)
 			{
-				var style = (Style)null;
+				Style style = null;
 				if (isExpanded)
 				{
 					style = breadcrumbCommon.MenuItemContainerExpandedStyle;
@@ -225,8 +224,8 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives
 				if (style != null)
 					menuItem.Style = style;
 
-				var template = (DataTemplate)null;
-				var templateSelector = (DataTemplateSelector)null;
+				DataTemplate template = null;
+				DataTemplateSelector templateSelector = null;
 
 				if (isExpanded)
 				{

@@ -40,10 +40,9 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives
 			// Generate menu items that mirror those hidden by the BreadcrumbItemPresenter
 			var commonBreadcrumbItem = (IBreadcrumbCommon)breadcrumb;
 			var rootContainer = breadcrumb.RootContainer;
-			var container = rootContainer;
-			if (container != null)
+			if (rootContainer != null)
 			{
-				var containerItem = container;
+				var containerItem = rootContainer;
 				while ((containerItem != null) && (containerItem.IsOverflowed))
 				{
 					var menuItem = BreadcrumbButtonBase.CreateMenuItem(containerItem.Data, commonBreadcrumbItem, false, containerItem, null);

@@ -75,7 +75,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives {
 		/// <summary>Shows the navigation bar context menu.</summary>
 		[SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling")]
 		private void ShowMenu() {
-			NavigationBar navigationBar = (NavigationBar)QuaneniaSoftware.Windows.Media.VisualTreeHelperExtended.GetAncestor(this, typeof(NavigationBar));
+			NavigationBar navigationBar = (NavigationBar)VisualTreeHelperExtended.GetAncestor(this, typeof(NavigationBar));
 			if (navigationBar == null)
 				return;
 
@@ -149,8 +149,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives {
 					menuItem.IsChecked = (pane.Visibility == Visibility.Visible);
 					menuItem.Header = pane.Title;
 					
-					ImageSource imageSource;
-					imageSource = pane.ImageSourceSmall;
+					ImageSource imageSource = pane.ImageSourceSmall;
 					if (imageSource == null)
 						imageSource = pane.ImageSourceLarge;
 					
@@ -167,8 +166,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives {
 
 					// Track visible panes that are not displayed
 					if (pane.Visibility == Visibility.Visible) {
-						Size pixelSize = pane.DesiredSize;
-						if ((pixelSize.Height == 0) || (pane.ActualHeight == 0))
+						if ((pane.DesiredSize.Height == 0) || (pane.ActualHeight == 0))
 							panes.Add(pane);
 					}
 				}
@@ -186,8 +184,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives {
 					menuItem.CommandTarget = navigationBar;
 					menuItem.Header = pane.Title;
 
-					ImageSource imageSource;
-					imageSource = pane.ImageSourceSmall;
+					ImageSource imageSource = pane.ImageSourceSmall;
 					if (imageSource == null)
 						imageSource = pane.ImageSourceLarge;
 

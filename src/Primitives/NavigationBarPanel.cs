@@ -17,9 +17,9 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives {
 		private Border		borderPaneHeader;		// The header
 		private NavigationBarCustomizeButton	customizeButton;		// The customize button
 		private static readonly DependencyPropertyKey	largePaneCountPropertyKey	= DependencyProperty.RegisterReadOnly("LargePaneCount", typeof(int), typeof(NavigationBarPanel), new FrameworkPropertyMetadata(0), new ValidateValueCallback(ValidationHelper.ValidateDoubleIsPositive));
-		private static readonly DependencyPropertyKey	paneHeightPropertyKey		= DependencyProperty.RegisterReadOnly("PaneHeight", typeof(double), typeof(NavigationBarPanel), new FrameworkPropertyMetadata((double)0), new ValidateValueCallback(ValidationHelper.ValidateDoubleIsPositive));
+		private static readonly DependencyPropertyKey	paneHeightPropertyKey		= DependencyProperty.RegisterReadOnly("PaneHeight", typeof(double), typeof(NavigationBarPanel), new FrameworkPropertyMetadata(0.0), new ValidateValueCallback(ValidationHelper.ValidateDoubleIsPositive));
 		private static readonly DependencyPropertyKey	smallPaneCountPropertyKey	= DependencyProperty.RegisterReadOnly("SmallPaneCount", typeof(int), typeof(NavigationBarPanel), new FrameworkPropertyMetadata(0), new ValidateValueCallback(ValidationHelper.ValidateDoubleIsPositive));
-		private static readonly DependencyPropertyKey	smallPaneWidthPropertyKey	= DependencyProperty.RegisterReadOnly("SmallPaneWidth", typeof(double), typeof(NavigationBarPanel), new FrameworkPropertyMetadata((double)0), new ValidateValueCallback(ValidationHelper.ValidateDoubleIsPositive));
+		private static readonly DependencyPropertyKey	smallPaneWidthPropertyKey	= DependencyProperty.RegisterReadOnly("SmallPaneWidth", typeof(double), typeof(NavigationBarPanel), new FrameworkPropertyMetadata(0.0), new ValidateValueCallback(ValidationHelper.ValidateDoubleIsPositive));
 		
 		/// <summary>
 		/// Identifies the <see cref="LargePaneCount"/> dependency property.

@@ -82,7 +82,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Serialization {
 			// Validate
 			if (result == null)
 				throw new SerializationException(String.Format(System.Globalization.CultureInfo.CurrentCulture,
-					"Unable to find NavigationBar with a name of {0}.", new object[] { paneNode.Name }
+					"Unable to find NavigationBar with a name of {0}.", paneNode.Name
 				));
 
 			// Fire the ObjectDeserialized event
@@ -189,7 +189,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Serialization {
 		/// <returns>The XmlSerializer to use for serializing or deserializing the root-level serialization node.</returns>
 		protected override System.Xml.Serialization.XmlSerializer GetXmlSerializer() {
 			List<Type> types = new List<Type>();
-			types.AddRange(new Type[] { typeof(XmlNavigationPane) });
+			types.Add(typeof(XmlNavigationPane));
 			if (this.CustomTypes.Count > 0)
 				types.AddRange(this.CustomTypes);
 
