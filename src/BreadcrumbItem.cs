@@ -239,7 +239,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 		/// Initializes a new instance of the <see cref="BreadcrumbItem"/> class.
 		/// </summary>
 		public BreadcrumbItem() {
-			AddHandler(Breadcrumb.LoadedEvent, new RoutedEventHandler(OnLoaded));
+			AddHandler(FrameworkElement.LoadedEvent, new RoutedEventHandler(OnLoaded));
 		}
 
 		#endregion

@@ -589,7 +589,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 		/// </summary>
 		[SuppressMessage("Microsoft.Design", "CA1024:UsePropertiesWhereAppropriate")]
 		protected virtual Window GetOptionsWindow() {
-			UpdateHeadersContextMenu();
+			AssignDefaultSortOrders();
 			return new NavigationBarOptionsWindow(this);
 		}
 		/// <summary>
@@ -748,9 +748,9 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 				UIElement contentArea = ContentArea;
 				NavigationBarPanel panel = Panel;
 				if ((contentArea != null) && (panel != null)) {
-					Rect statusBarRelativeRect = contentArea.TransformToAncestor(this).TransformBounds(new Rect(new Point(0, 0), contentArea.RenderSize));
+					Rect contentAreaRelativeRect = contentArea.TransformToAncestor(this).TransformBounds(new Rect(new Point(0, 0), contentArea.RenderSize));
 					Rect panelRelativeRect = panel.TransformToAncestor(this).TransformBounds(new Rect(new Point(0, 0), panel.RenderSize));
-					MaxPopupHeight = Math.Max(100, Math.Max(statusBarRelativeRect.Bottom, panelRelativeRect.Bottom) - Math.Min(statusBarRelativeRect.Top, panelRelativeRect.Top) - panel.PaneHeight);
+					MaxPopupHeight = Math.Max(100, Math.Max(contentAreaRelativeRect.Bottom, panelRelativeRect.Bottom) - Math.Min(contentAreaRelativeRect.Top, panelRelativeRect.Top) - panel.PaneHeight);
 				}
 			}
 
@@ -834,7 +834,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 		/// <summary>
 		/// Assigns a default sort order to each <see cref="NavigationPane"/> if none has been assigned yet.
 		/// </summary>
-		private void UpdateHeadersContextMenu() {
+		private void AssignDefaultSortOrders() {
 			NavigationPane pane;
 			for (int index = 0; index < Items.Count; index++) {
 				pane = this.ItemContainerGenerator.ContainerFromIndex(index) as NavigationPane;

@@ -78,7 +78,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives
 				this.PopupMenu = menu;
 				this.PopupMenu.HorizontalOffset = (double)this.GetValue(Breadcrumb.MenuHorizontalOffsetProperty);
 				this.PopupMenu.VerticalOffset = (double)this.GetValue(Breadcrumb.MenuVerticalOffsetProperty);
-				this.PopupMenu.LostMouseCapture += this.BaseContextMenu_LostMouseCaptureCore;
+				this.PopupMenu.LostMouseCapture += this.BaseContextMenu_LostMouseCapture;
 				this.PopupMenu.MouseMove += this.BaseContextMenu_MouseMove;
 				this.PopupMenu.Closed += this.BaseContextMenu_Closed;
 				this.PopupMenu.Opened += this.BaseContextMenu_Opened;
@@ -101,7 +101,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives
 		{
 			if (baseContextMenu != null)
 			{
-				baseContextMenu.LostMouseCapture -= this.BaseContextMenu_LostMouseCaptureCore;
+				baseContextMenu.LostMouseCapture -= this.BaseContextMenu_LostMouseCapture;
 				baseContextMenu.MouseMove -= this.BaseContextMenu_MouseMove;
 				baseContextMenu.Opened -= this.BaseContextMenu_Opened;
 				baseContextMenu.Closed -= this.BaseContextMenu_Closed;
@@ -121,7 +121,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives
 			this.Close((ContextMenu)sender);
 		}
 
-		private void BaseContextMenu_LostMouseCaptureCore(object sender, MouseEventArgs e)
+		private void BaseContextMenu_LostMouseCapture(object sender, MouseEventArgs e)
 		{
 			if ((e.LeftButton == MouseButtonState.Pressed) || (e.RightButton == MouseButtonState.Pressed))
 				if (this.breadcrumb != null)

@@ -57,12 +57,12 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives {
 		}
 
 		private void ContextMenuClosed(object sender, RoutedEventArgs e) {
-			ContextMenu popup = (ContextMenu)sender;
+			ContextMenu menu = (ContextMenu)sender;
 
 			this.IsPopupOpen = false;
 			this.popup = null;
 
-			popup.Closed -= new RoutedEventHandler(this.ContextMenuClosed);
+			menu.Closed -= new RoutedEventHandler(this.ContextMenuClosed);
 		}
 
 		/// <summary>Handles when this <see cref="UIElement"/> is clicked.</summary>
@@ -137,7 +137,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives {
 			this.popup.Items.Add(addRemoveMenuItem);
 
 			// Create panes list
-			List<NavigationPane> panes = new List<NavigationPane>();
+			List<NavigationPane> hiddenPanes = new List<NavigationPane>();
 			for (int index = 0; index < navigationBar.Items.Count; index++) {
 				NavigationPane pane = navigationBar.ItemContainerGenerator.ContainerFromIndex(index) as NavigationPane;
 				if (pane != null) {
@@ -167,17 +167,17 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives {
 					// Track visible panes that are not displayed
 					if (pane.Visibility == Visibility.Visible) {
 						if ((pane.DesiredSize.Height == 0) || (pane.ActualHeight == 0))
-							panes.Add(pane);
+							hiddenPanes.Add(pane);
 					}
 				}
 			}
 
-			if (panes.Count > 0) {
+			if (hiddenPanes.Count > 0) {
 				// Add the separator
 				this.popup.Items.Add(new Separator());
 
 				// Add the menu commands for each hidden pane
-				foreach (NavigationPane pane in panes) {
+				foreach (NavigationPane pane in hiddenPanes) {
 					menuItem = new MenuItem();
 					menuItem.Command = NavigationBarCommands.SelectPane;
 					menuItem.CommandParameter = pane;

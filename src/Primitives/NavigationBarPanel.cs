@@ -8,7 +8,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives {
 	using System.Windows;
 	using System.Windows.Controls;
 	using System.Windows.Media;
-	#region NavigationPanel
+	#region NavigationBarPanel
 
 	/// <summary>
 	/// Represents a panel used by the <see cref="NavigationBar"/> to create the panes.
@@ -129,15 +129,15 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives {
 		/// <param name="index">The zero-based index position of the child to retrieve.</param>
 		/// <returns>The <see cref="Visual"/> child at the specified index position.</returns>
 		protected override Visual GetVisualChild(int index) {
-			int num = (borderPaneHeader != null) ? 1 : 0;
+			int headerCount = (borderPaneHeader != null) ? 1 : 0;
 			if ((borderPaneHeader != null) && (index == 0)) {
 				return borderPaneHeader;
 			}
-			else if ((index == base.VisualChildrenCount + num) && (customizeButton != null)) {
+			else if ((index == base.VisualChildrenCount + headerCount) && (customizeButton != null)) {
 				return customizeButton;
 			}
 			else {
-				return base.GetVisualChild(index - num);
+				return base.GetVisualChild(index - headerCount);
 			}
 		}
 		#endregion
@@ -317,8 +317,8 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Primitives {
 		/// </value>
 		protected override int VisualChildrenCount {
 			get {
-				int num = (borderPaneHeader != null) ? 1 : 0;
-				return (num + base.VisualChildrenCount + ((customizeButton != null) ? 1 : 0));
+				int headerCount = (borderPaneHeader != null) ? 1 : 0;
+				return (headerCount + base.VisualChildrenCount + ((customizeButton != null) ? 1 : 0));
 			}
 		}
 		#endregion

@@ -24,11 +24,11 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Serialization {
 		}
 
 		/// <summary>
-		/// Applies serialized settings to an object of type T.
+		/// Applies serialized settings to a <see cref="NavigationBar"/>.
 		/// </summary>
 		/// <param name="obj">The object to which to apply the serialized settings.</param>
 		/// <param name="layout">The serialized layout.</param>
-		private void ApplyToNode(NavigationBar obj, XmlNavigationBarLayout layout) {
+		private void ApplyToBar(NavigationBar obj, XmlNavigationBarLayout layout) {
 
 			// Validate
 			if (obj.Items.Count != layout.Items.Count)
@@ -126,7 +126,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Serialization {
 					continue;
 
 				// Serialize
-				result.Items.Add(CreateRootNodeFor(pane));
+				result.Items.Add(CreatePaneNode(pane));
 
 			}
 
@@ -139,11 +139,11 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Serialization {
 		}
 
 		/// <summary>
-		/// Creates a root node for the specified object.
+		/// Creates a serialization node for the specified pane.
 		/// </summary>
-		/// <param name="pane">The object for which to create the root serialization node.</param>
-		/// <returns>A new root serialization node.</returns>
-		private XmlNavigationPane CreateRootNodeFor(NavigationPane pane) {
+		/// <param name="pane">The pane for which to create the serialization node.</param>
+		/// <returns>A new serialization node.</returns>
+		private XmlNavigationPane CreatePaneNode(NavigationPane pane) {
 			if (pane == null)
 				throw new ArgumentNullException("pane");
 
@@ -171,7 +171,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Serialization {
 		public override void ApplyTo(NavigationBar obj) {
 			if (this.RootNode == null)
 				return;
-			this.ApplyToNode(obj, this.RootNode);
+			this.ApplyToBar(obj, this.RootNode);
 		}
 
 		/// <summary>

@@ -15,6 +15,6 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Themes {
 		/// Gets the group the dictionary belongs to.
 		/// </summary>
 		/// <value>A value that is used to categorize themed resource dictionaries.</value>
-		public override string Group { get { return "Breadcrumb"; } }
+		public override string Group { get { return GroupName; } }
 	}
 }
