@@ -221,7 +221,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 		}
 
 		/// <summary>
-		/// In the simplest, most common case, causes the template to be applied by calling <see cref="ContentControl.ApplyTemplate"/>. Deriving classes can override this method to support additional template definition scenarios.
+		/// In the simplest, most common case, causes the template to be applied by calling <see cref="FrameworkElement.ApplyTemplate"/>. Deriving classes can override this method to support additional template definition scenarios.
 		/// </summary>
 		public override void OnApplyTemplate() {
 			base.OnApplyTemplate();

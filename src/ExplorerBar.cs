@@ -2,7 +2,7 @@ using System.Windows;
 
 namespace QuaneniaSoftware.Windows.Controls.Navigation {
 	/// <summary>
-	/// Represents a bar of stacked <see cref="Expander"/>s.
+	/// Represents a bar of stacked <see cref="System.Windows.Controls.Expander"/>s.
 	/// </summary>
 	public class ExplorerBar : ExpanderBar {
 		/// <summary>

@@ -68,6 +68,10 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation {
 			this.CoerceValue(HeaderFontSizeProperty);   // Force the binding to update if it's an auto-size property
 		}
 
+		/// <summary>
+		/// Updates <see cref="HeaderFontSize"/> when the font size changes.
+		/// </summary>
+		/// <param name="e">The event data.</param>
 		protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e) {
 			base.OnPropertyChanged(e);
 			if (e.Property == Control.FontSizeProperty)

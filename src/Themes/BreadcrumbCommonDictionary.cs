@@ -12,7 +12,7 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Themes {
 		static private ComponentResourceKey editingButtonStyleKey;
 
 		/// <summary>
-		/// Gets the key to the drop down arrow <see cref="Geometry"/>.
+		/// Gets the key to the drop down arrow <see cref="System.Windows.Media.Geometry"/>.
 		/// </summary>
 		public static ResourceKey DropDownArrowGeometryKey {
 			get {

@@ -75,11 +75,11 @@ namespace QuaneniaSoftware.Windows.Controls.Navigation.Automation.Peers {
 		/// Gets the object that supports the specified control pattern.
 		/// </summary>
 		/// <param name="patternInterface">
-		/// <see cref="System.Windows.Automation.PatternInterface"/> public enumeration value that identifies the 
+		/// <see cref="PatternInterface"/> public enumeration value that identifies the 
 		/// control pattern supported by the element that is associated with this <see cref="NavigationPaneAutomationPeer"/>.
 		/// </param>
 		/// <returns>
-		/// Returns this peer if the pattern interface value is <see cref="System.Windows.Automation.PatternInterface.Invoke"/>;
+		/// Returns this peer if the pattern interface value is <see cref="PatternInterface.Invoke"/>;
 		/// otherwise, the base value.
 		/// </returns>
 		public override object GetPattern(PatternInterface patternInterface) {
